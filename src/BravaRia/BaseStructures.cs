@@ -377,7 +377,7 @@ namespace BravaRia
                     string cad = "01/" + UTCTagExpiry.Substring(0, 2) + "/" + UTCTagExpiry.Substring(2, 2);
                     DateTime dt;
                     System.Globalization.CultureInfo culture = new System.Globalization.CultureInfo("es-ES");
-                    DateTime.TryParse(cad, culture, System.Globalization.DateTimeStyles.None, out dt);
+                    dt = DateTime.Parse(cad, culture, System.Globalization.DateTimeStyles.None);
                     month = Convert.ToInt32(UTCTagExpiry.Substring(0, 2));
                     year = dt.Year;
                     day = DateTime.DaysInMonth(year, month);

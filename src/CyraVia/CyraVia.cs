@@ -6,7 +6,7 @@ using System.Net;
 using System.Net.Http;
 using System.IO;
 using Newtonsoft.Json;
-using CyraVia.BravaRia;
+using BravaRia;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
 using System.Threading;
@@ -254,11 +254,12 @@ namespace CyraVia
                 httpStatusCode = response.StatusCode;
             }
             catch (WebException e){
-                // For HTTP errors only the status is taken from the exception. ResponseContent is
-                // not filled, so APIError stays at whatever the caller passed in.
+                // For HTTP errors the status and the error body are taken from the exception's
+                // response, so APIError carries the server's text.
                 if(e.Response!=null && e.Response.GetType().Equals(typeof(HttpWebResponse)))
                 {
                     httpStatusCode = ((HttpWebResponse)e.Response).StatusCode;
+                    using (var errorReader = new StreamReader(e.Response.GetResponseStream(), Encoding.UTF8)) ResponseContent = errorReader.ReadToEnd();
                 }
             }
             finally
