@@ -79,6 +79,7 @@ namespace TerminalGateway
             On<RestartRequest>("restart", Restart);
             On<TagReadingRequest>("tagreading", r => Ok(new TagReadingResponse { TagInfoResponse = Tag(PresentedPAN, r.TagReadingConfiguration.PANEncoding) }));
             AddPaymentRoutes();
+            AddLoyaltyRoutes();
 
             listener.Prefixes.Add(prefix);
             listener.Start();
