@@ -90,23 +90,13 @@ namespace TerminalGateway
             return Ok(new ConsolidatedDiscountsAnulationResponse(), "Consolidation " + request.TransactionId + " cancelled");
         }
 
-        /// <summary>
-        /// Moves the PAN's balance by the given points and fills the previous and later balance.
-        /// </summary>
-        private void MovePoints(string pan, int change, out int previous, out int later)
-        {
-            previous = Points(pan);
-            later = points[pan] = previous + change;
-        }
-
         private object AwardPoints(AwardPointsRequest request)
         {
             PointsMovement award = new PointsMovement { Id = Guid.NewGuid().ToString("N"), PAN = request.PAN, SalesDocumentIdentification = request.SalesDocumentIdentification, Points = (int)Math.Floor(request.SalesLines.Sum(l => l.Amount)) };
             awards.Add(award);
             AwardPointsResponse response = new AwardPointsResponse { TransactionId = award.Id, ReceiptsInfo = Receipts(request.ReceiptsType, award.Points + " points awarded") };
-            MovePoints(award.PAN, award.Points, out int previous, out int later);
-            response.PreviousPoints = previous;
-            response.LaterPoints = later;
+            response.PreviousPoints = Points(award.PAN);
+            response.LaterPoints = points[award.PAN] = response.PreviousPoints + award.Points;
             return Ok(response);
         }
 
@@ -119,9 +109,8 @@ namespace TerminalGateway
             }
             award.Annulled = true;
             AwardedPointsAnulationResponse response = new AwardedPointsAnulationResponse { ReceiptsInfo = Receipts(request.ReceiptsType, award.Points + " points cancelled") };
-            MovePoints(award.PAN, -award.Points, out int previous, out int later);
-            response.PreviousPoints = previous;
-            response.LaterPoints = later;
+            response.PreviousPoints = Points(award.PAN);
+            response.LaterPoints = points[award.PAN] = response.PreviousPoints - award.Points;
             return Ok(response);
         }
 
@@ -160,9 +149,8 @@ namespace TerminalGateway
             }
             redemptions.Add(redemption);
             RedeemPointsResponse response = new RedeemPointsResponse { TransactionId = redemption.Id, Presents = redemption.Presents, ReceiptsInfo = Receipts(request.ReceiptsType, redemption.Points + " points redeemed") };
-            MovePoints(redemption.PAN, -redemption.Points, out int previous, out int later);
-            response.PreviousPoints = previous;
-            response.LaterPoints = later;
+            response.PreviousPoints = Points(redemption.PAN);
+            response.LaterPoints = points[redemption.PAN] = response.PreviousPoints - redemption.Points;
             return Ok(response);
         }
 
@@ -179,9 +167,8 @@ namespace TerminalGateway
                 Catalogue.First(c => c.PresentCode == present.PresentCode).TheoreticalStock += present.UnitsToRedeem;
             }
             RedeemedPointsAnulationResponse response = new RedeemedPointsAnulationResponse { Amount = redemption.Amount, ReceiptsInfo = Receipts(request.ReceiptsType, redemption.Points + " points given back") };
-            MovePoints(redemption.PAN, redemption.Points, out int previous, out int later);
-            response.PreviousPoints = previous;
-            response.LaterPoints = later;
+            response.PreviousPoints = Points(redemption.PAN);
+            response.LaterPoints = points[redemption.PAN] = response.PreviousPoints + redemption.Points;
             return Ok(response);
         }
     }
