@@ -37,11 +37,13 @@ namespace BravaRia
                     if (pi.PropertyType.GetInterfaces().Contains(typeof(ICollection)))
                     {
                         List<string> toJoin = new List<string>();
-                        // Each element is walked one level deeper; an empty collection prints the
+                        // Each element is walked one level deeper by the same rule as a property:
+                        // non-enum types from this namespace print nested, others such as strings
+                        // print their value on one indented line. An empty collection prints the
                         // name with nothing after the colon.
                         foreach (Object item in (ICollection) obj)
                         {
-                            toJoin.Add(new string('-', 25) + System.Environment.NewLine + ObjectToString(item, level+1));
+                            toJoin.Add(new string('-', 25) + System.Environment.NewLine + (!item.GetType().IsEnum && item.GetType().Namespace == "BravaRia" ? ObjectToString(item, level+1) : new string('\t', level + 1) + item));
                         }
 
                         obj = string.Join(System.Environment.NewLine, toJoin.ToArray());

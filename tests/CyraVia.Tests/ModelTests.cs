@@ -31,6 +31,11 @@ namespace CyraVia.Tests
                 "\tResultInfo: Null", "\tSuccess: True", "\tResultCode: 0");
 
             Assert.Equal(expected, response.ToString());
+
+            // Items of other types, such as strings and numbers, print their value.
+            string values = APIMessage.ObjectToString(new { Lines = new List<string> { "a", "b" }, Counts = new List<int> { 3 } });
+
+            Assert.Equal(string.Join(Environment.NewLine, "Lines: " + separator, "\ta", separator, "\tb", "Counts: " + separator, "\t3"), values);
         }
 
         [Theory]
