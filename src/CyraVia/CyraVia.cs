@@ -44,6 +44,7 @@ namespace CyraVia
 
             int RetryNumber = 1;
             List<string> APIErrors = new List<string>();
+            HttpStatusCode httpStatusCode = HttpStatusCode.InternalServerError;
 
             try
             {
@@ -63,10 +64,10 @@ namespace CyraVia
                 RefreshTokenResponse RefreshTokenresponse = new RefreshTokenResponse();
                 // On success, RefreshToken calls UpdateTokens itself, which stores the new tokens
                 // and restarts the timer from zero.
-                HttpStatusCode httpStatusCode = RefreshToken(RefreshTokenrequest, ref RefreshTokenresponse, ref APIError);
+                httpStatusCode = RefreshToken(RefreshTokenrequest, ref RefreshTokenresponse, ref APIError);
 
-                // RetryNumber starts at 1 and only advances after a failed attempt. It passes
-                // NumRetries only when the last retry has also failed.
+                // RetryNumber starts at 1 and advances after each failed attempt, before the next
+                // one. It passes NumRetries once the last retry is sent, whatever its result.
                 while (httpStatusCode != HttpStatusCode.OK && RetryNumber <= NumRetries)
                 {
                     // Each failed attempt is kept with its time and server text, so the event can
@@ -87,8 +88,10 @@ namespace CyraVia
                     httpStatusCode = RefreshToken(RefreshTokenrequest, ref RefreshTokenresponse, ref APIError);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                // An exception ends the retries; it is reported like a failed attempt.
+                APIErrors.Add("Retry Number: " + RetryNumber + " Datetime: " + DateTime.Now + " - APIError: " + ex.Message);
             }
             finally
             {
@@ -97,9 +100,9 @@ namespace CyraVia
                 _RefreshingToken = false;
             }
 
-            // This is reached only when every retry has failed. If an exception stopped the loop
-            // earlier, RetryNumber is still within range and no event is raised.
-            if (RetryNumber > NumRetries)
+            // This is reached when every retry has failed or an exception stopped the loop; a
+            // retry that succeeded leaves the status OK and raises no event.
+            if (httpStatusCode != HttpStatusCode.OK)
             {
                 // Subscribers receive one message with each failed attempt on its own line.
                 OnTokenNotRefreshed(new TokenNotRefreshedEventArgs(String.Join(Environment.NewLine, APIErrors)));
@@ -164,7 +167,7 @@ namespace CyraVia
             if (ResponseTimeOut != null) TimeOut = ResponseTimeOut.Value;
             // A refresh request must not wait on _RefreshingToken, because the timer sets that
             // flag before it sends the refresh. Waiting here would block forever.
-            httpStatusCode = Execute_HTTP_Command(RENDARENApiUrl + Resource, RequestMethod, ref ResponseContent, ref ResponseContentType, TimeOut, RequestContent, RequestContentType, AuthorizationNeeded, Request != null && Request.GetType() != typeof(RefreshTokenRequest));
+            httpStatusCode = Execute_HTTP_Command(RENDARENApiUrl + Resource, RequestMethod, ref ResponseContent, ref ResponseContentType, TimeOut, RequestContent, RequestContentType, AuthorizationNeeded, Request == null || Request.GetType() != typeof(RefreshTokenRequest));
 
 
             //Deserialize response when needed.
@@ -238,8 +241,10 @@ namespace CyraVia
                     request.ContentLength = requestBytes.Length;
                     request.ContentType = RequestContentType;
 
-                    Stream requestStream = request.GetRequestStream();
-                    requestStream.Write(requestBytes, 0, requestBytes.Length);
+                    using (Stream requestStream = request.GetRequestStream())
+                    {
+                        requestStream.Write(requestBytes, 0, requestBytes.Length);
+                    }
                 }
                 
                 // HttpWebRequest throws WebException for non-success status codes, so error bodies
@@ -258,13 +263,16 @@ namespace CyraVia
                 // response, so APIError carries the server's text.
                 if(e.Response!=null && e.Response.GetType().Equals(typeof(HttpWebResponse)))
                 {
+                    // Kept in response so that the finally below closes it as well.
+                    response = (HttpWebResponse)e.Response;
                     httpStatusCode = ((HttpWebResponse)e.Response).StatusCode;
                     using (var errorReader = new StreamReader(e.Response.GetResponseStream(), Encoding.UTF8)) ResponseContent = errorReader.ReadToEnd();
                 }
             }
             finally
             {
-                // Closing the response releases the connection even when reading the body throws.
+                // Closing the response, the error one included, releases the connection even when
+                // reading the body throws.
                 if (response != null)
                 {
                     response.Close();
@@ -433,9 +441,8 @@ namespace CyraVia
             else
             {
                 HttpStatusCode httpStatusCode = HttpStatusCode.InternalServerError;
-                // This is a GET with no body, so WaitRefreshingToken is false here. The call does
-                // not wait for an in-progress refresh, and it may send the token that is being
-                // replaced.
+                // This is a GET with no body; like every authorized call it waits for a refresh in
+                // progress, so it sends the new token.
                 response = (StartTransactionResponse)ExecuteRequest(null, RequestMethod, Resource, ref httpStatusCode, ref ResponseContent, response.GetType(), null, true);
 
                 if (httpStatusCode != HttpStatusCode.OK)
@@ -465,7 +472,7 @@ namespace CyraVia
             else
             {
                 HttpStatusCode httpStatusCode = HttpStatusCode.InternalServerError;
-                // This GET has no body either, so it does not wait for a refresh in progress.
+                // This GET has no body either, and it too waits for a refresh in progress.
                 response = (EndTransactionResponse)ExecuteRequest(null, RequestMethod, Resource, ref httpStatusCode, ref ResponseContent, response.GetType(), null, true);
 
                 if (httpStatusCode != HttpStatusCode.OK)
