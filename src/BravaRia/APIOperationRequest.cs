@@ -1,5 +1,3 @@
-using System.Diagnostics;
-
 namespace BravaRia
 {
     /// <summary>
@@ -11,18 +9,9 @@ namespace BravaRia
 
         public string OperatorId { get; set; }
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)] private uint? _responseTimeOut = null; // Optional, timeout for read operation type in seconds
         /// <summary>
         /// Null means no timeout has been given for the read; the value is in seconds.
         /// </summary>
-        public uint? ResponseTimeOut
-        {
-            get {
-                return _responseTimeOut;
-            }
-            set {
-                _responseTimeOut = value;
-            }
-        } // Optional, timeout for read operation type in seconds
+        public uint? ResponseTimeOut { get; set; } = null; // Optional, timeout for read operation type in seconds
     }
 }

@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using System.Diagnostics;
 using System.Runtime.InteropServices;
 
 namespace BravaRia
@@ -62,21 +61,13 @@ namespace BravaRia
         /// Null means the terminal did not report the flag, which a plain bool could not tell apart
         /// from false.
         /// </summary>
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private bool? _IsContactless = null;
-        public bool? IsContactless { get => _IsContactless; set => _IsContactless = value; }
+        public bool? IsContactless { get; set; } = null;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private bool? _IsEMV = null;
-        public bool? IsEMV { get => _IsEMV; set => _IsEMV = value; }
+        public bool? IsEMV { get; set; } = null;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private bool? _IsMobile = null;
-        public bool? IsMobile { get => _IsMobile; set => _IsMobile = value; }
+        public bool? IsMobile { get; set; } = null;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private bool? _IsExpired = null;
-        public bool? IsExpired { get => _IsExpired; set => _IsExpired = value; }
+        public bool? IsExpired { get; set; } = null;
 
         /// <summary>
         /// Zero when no PIN was returned.

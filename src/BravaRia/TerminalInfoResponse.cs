@@ -50,21 +50,13 @@ namespace BravaRia
 
         #region Properties needing an internal flag, therefore, NULLABLE
 
-        [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private double? _LastLocationAccuracy = null;
-        public double? LastLocationAccuracy { get => _LastLocationAccuracy; set => _LastLocationAccuracy = value; }
+        public double? LastLocationAccuracy { get; set; } = null;
 
-        [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private double? _LastLocationAltitude = null;
-        public double? LastLocationAltitude { get => _LastLocationAltitude; set => _LastLocationAltitude = value; }
+        public double? LastLocationAltitude { get; set; } = null;
 
-        [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private double? _LastLocationLatitude = null;
-        public double? LastLocationLatitude { get => _LastLocationLatitude; set => _LastLocationLatitude = value; }
+        public double? LastLocationLatitude { get; set; } = null;
 
-        [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private double? _LastLocationLongitude = null;
-        public double? LastLocationLongitude { get => _LastLocationLongitude; set => _LastLocationLongitude = value; }
+        public double? LastLocationLongitude { get; set; } = null;
 
         #endregion
     }
@@ -80,9 +72,7 @@ namespace BravaRia
         #region Properties needing an internal flag, therefore, NULLABLE
 
 
-        [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private ulong? _DatacenterPingMS = null;
-        public ulong? DatacenterPingMS { get => _DatacenterPingMS; set => _DatacenterPingMS = value; }
+        public ulong? DatacenterPingMS { get; set; } = null;
 
         #endregion
     }
