@@ -23,7 +23,6 @@ namespace BravaRia
 
             foreach (PropertyInfo pi in objeto.GetType().GetProperties())
             {
-                string cad1 = pi.Name;
                 Object obj = pi.GetValue(objeto);
                 if (obj == null)
                 {
@@ -62,7 +61,7 @@ namespace BravaRia
 
                 // Lines are separated only between properties, so the result has no trailing
                 // newline.
-                result += new string('\t', level) + cad1 + ": " + (obj?.ToString()) + ((objeto.GetType().GetProperties().Last() != pi) ? System.Environment.NewLine : "");
+                result += new string('\t', level) + pi.Name + ": " + (obj?.ToString()) + ((objeto.GetType().GetProperties().Last() != pi) ? System.Environment.NewLine : "");
             }
          
             return result;

@@ -265,7 +265,7 @@ namespace CyraVia
                 {
                     // Kept in response so that the finally below closes it as well.
                     response = (HttpWebResponse)e.Response;
-                    httpStatusCode = ((HttpWebResponse)e.Response).StatusCode;
+                    httpStatusCode = response.StatusCode;
                     using (var errorReader = new StreamReader(e.Response.GetResponseStream(), Encoding.UTF8)) ResponseContent = errorReader.ReadToEnd();
                 }
             }
