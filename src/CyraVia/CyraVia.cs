@@ -17,7 +17,7 @@ namespace CyraVia
     [ComVisible(true)]
     public class CyraVia
     {
-        private const int accessTokenExpirySeconds = 300;
+        private const int DefaultAccessTokenExpirySeconds = 300;
         private const int RefreshTokenOffset = 30;
         private string RENDARENApiUrl;
         private string _AccessToken;
@@ -128,7 +128,7 @@ namespace CyraVia
         /// accessTokenExpirySeconds must be greater than RefreshTokenOffset (30). Otherwise the
         /// interval is zero or negative, and the timer constructor throws.
         /// </summary>
-        public CyraVia(string RENDARENApiUrl = "https://www.terminal-gateway.example/api", int accessTokenExpirySeconds = accessTokenExpirySeconds)
+        public CyraVia(string RENDARENApiUrl = "https://www.terminal-gateway.example/api", int accessTokenExpirySeconds = DefaultAccessTokenExpirySeconds)
         {
             this.RENDARENApiUrl = RENDARENApiUrl;
             // The refresh fires 30 seconds before expiry. With the default of 300 that is (300 -
